@@ -1,4 +1,4 @@
-// Stand-in for BepInEx 5: the plug-in attribute, base class, log source and a config file that is really read and written.
+// Stand-in for BepInEx 5: plug-in attribute, base class, log source and a real config file (enum values).
 using System;
 using System.IO;
 using System.Linq;
@@ -9,11 +9,9 @@ using UnityEngine;
 
 namespace BepInEx
 {
-    [AttributeUsage(AttributeTargets.Class)]
-    public class BepInPlugin : Attribute
+    public class BepInPlugin(string guid, string name, string version) : Attribute
     {
-        public string GUID, Name, Version;
-        public BepInPlugin(string guid, string name, string version) { GUID = guid; Name = name; Version = version; }
+        public string GUID = guid, Name = name;
     }
 
     public class BaseUnityPlugin : MonoBehaviour
@@ -32,48 +30,36 @@ namespace BepInEx
 
 namespace BepInEx.Logging
 {
-    public class ManualLogSource
+    public class ManualLogSource(string sourceName)
     {
-        private readonly string _name;
-        public ManualLogSource(string sourceName) => _name = sourceName;
-        public void LogInfo(object data) => Console.WriteLine($"[Info   : {_name}] {data}");
-        public void LogWarning(object data) => Console.WriteLine($"[Warning: {_name}] {data}");
+        public void LogInfo(object data) => Console.WriteLine($"[Info   : {sourceName}] {data}");
+        public void LogWarning(object data) => Console.WriteLine($"[Warning: {sourceName}] {data}");
     }
 }
 
 namespace BepInEx.Configuration
 {
-    public class ConfigEntry<T>
-    {
-        public T Value { get; set; }
-    }
+    public class ConfigEntry<T> { public T Value { get; set; } }
 
-    public class ConfigFile
+    public class ConfigFile(string path)
     {
-        private readonly string _path;
-        public ConfigFile(string path) => _path = path;
-
         public ConfigEntry<T> Bind<T>(string section, string key, T defaultValue, string description)
         {
-            var lines = File.Exists(_path) ? File.ReadAllLines(_path).ToList() : new System.Collections.Generic.List<string>();
+            var lines = File.Exists(path) ? File.ReadAllLines(path).ToList() : new();
             string current = null;
             foreach (var line in lines.Select(l => l.Trim()))
             {
                 if (line.StartsWith("[")) current = line.Trim('[', ']');
                 var parts = line.Split('=', 2);
                 if (current == section && parts.Length == 2 && parts[0].Trim() == key)
-                {
-                    var text = parts[1].Trim();
-                    return new ConfigEntry<T> { Value = typeof(T).IsEnum ? (T)Enum.Parse(typeof(T), text) : (T)Convert.ChangeType(text, typeof(T)) };
-                }
+                    return new ConfigEntry<T> { Value = (T)Enum.Parse(typeof(T), parts[1].Trim()) };
             }
 
-            // The key is missing: write it with its default under its section.
-            var at = lines.FindIndex(l => l.Trim() == $"[{section}]");
-            if (at < 0) { lines.Add($"[{section}]"); at = lines.Count - 1; }
-            lines.InsertRange(at + 1, new[] { "", "## " + description, $"{key} = {defaultValue}" });
-            Directory.CreateDirectory(Path.GetDirectoryName(_path));
-            File.WriteAllLines(_path, lines);
+            // The key is missing: append it with its default (the add-on has one section).
+            if (!lines.Contains($"[{section}]")) lines.Add($"[{section}]");
+            lines.AddRange(new[] { "", "## " + description, $"{key} = {defaultValue}" });
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllLines(path, lines);
             return new ConfigEntry<T> { Value = defaultValue };
         }
     }

@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideAndDontSave = 61 }
+    public enum HideFlags { HideAndDontSave = 61 }
     public enum KeyCode { None = 0, F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12 }
     public enum SystemLanguage { English = 10, Japanese = 22 }
 
@@ -46,7 +46,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        internal static readonly List<Component> Live = new List<Component>();
+        internal static readonly List<Component> Live = new();
         public static SystemLanguage systemLanguage = System.Globalization.CultureInfo.CurrentUICulture
             .TwoLetterISOLanguageName == "ja" ? SystemLanguage.Japanese : SystemLanguage.English;
 
@@ -58,7 +58,6 @@ namespace UnityEngine
             foreach (var c in live.Where(c => !c.Started)) { c.Started = true; c.Call("Start"); }
             foreach (var c in live) c.Call("Update");
             foreach (var c in live) c.Call("OnGUI");
-            Input.Pressed = KeyCode.None;
         }
 
         public static void Quit()
@@ -84,9 +83,7 @@ namespace UnityEngine
         {
             using var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(
                 "fc-list", ": family") { RedirectStandardOutput = true });
-            var names = p.StandardOutput.ReadToEnd().Split('\n', ',');
-            p.WaitForExit();
-            return names.Select(n => n.Trim()).Where(n => n.Length > 0).Distinct().ToArray();
+            return p.StandardOutput.ReadToEnd().Split('\n', ',').Select(n => n.Trim()).ToArray();
         };
 
         public static string[] GetOSInstalledFontNames() => OSFontLookup();
@@ -95,11 +92,7 @@ namespace UnityEngine
             new Font { fontNames = fontnames, fontSize = size };
     }
 
-    public struct Rect
-    {
-        public float x, y, width, height;
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-    }
+    public record struct Rect(float x, float y, float width, float height);
 
     public class GUISkin { public Font font; }
 

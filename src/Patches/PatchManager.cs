@@ -1,6 +1,5 @@
 /*
- * Applies the add-on's Harmony patches by category from this assembly. CoreSafety runs in Awake;
- * Features is the hook for optional feature patches, applied from Start.
+ * Applies Harmony patches by category: CoreSafety from Awake, Features (none yet) from Start.
  */
 using HarmonyLib;
 using Steamworks;

@@ -1,6 +1,5 @@
 /*
- * Draws the menu window while it is open, in the language in force and with the font that
- * JapaneseFontHelper picks for it.
+ * Draws the menu window while it is open, localized and in JapaneseFontHelper's font.
  */
 using CloverPitAllInOne.Config;
 using UnityEngine;
@@ -11,7 +10,7 @@ namespace CloverPitAllInOne.UI
     {
         private const int FontSize = 14;
         public static bool IsOpen { get; set; }
-        private Rect _windowRect = new Rect(20, 20, 320, 160);
+        private Rect _windowRect = new(20, 20, 320, 160);
 
         private void OnGUI()
         {
