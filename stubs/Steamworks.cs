@@ -1,4 +1,4 @@
-// Stand-in for the game's Steamworks binding: the leaderboard upload the add-on blocks.
+// Stand-in for the game's Steamworks binding: the leaderboard upload (printed here).
 using System;
 using System.Runtime.CompilerServices;
 
@@ -6,7 +6,6 @@ namespace Steamworks
 {
     public static class SteamUserStats
     {
-        // Sends a score to the online leaderboard; here it prints it.
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool UploadLeaderboardScore(int score)
         {

@@ -77,8 +77,7 @@ namespace UnityEngine
     {
         public string[] fontNames;
         public int fontSize;
-
-        // Asks the OS for its font families; tests may point it elsewhere or make it throw.
+        // Asks the OS; tests may replace it.
         public static Func<string[]> OSFontLookup = () =>
         {
             using var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(
