@@ -4,6 +4,7 @@
  * default. The built font is held statically with the size and mode it was made for, rebuilt when
  * either changes, and freed by Dispose. The summary string records which path was taken.
  */
+using System.Collections.Generic;
 using BepInEx.Logging;
 using UnityEngine;
 
@@ -71,11 +72,11 @@ namespace CloverPitAllInOne.UI
             {
                 // The set ignores case, so OS names that differ only in letter case still match
                 // the preferred names.
-                var installedFonts = new System.Collections.Generic.HashSet<string>(
+                var installedFonts = new HashSet<string>(
                     Font.GetOSInstalledFontNames(),
                     System.StringComparer.OrdinalIgnoreCase);
 
-                var availableFonts = new System.Collections.Generic.List<string>();
+                var availableFonts = new List<string>();
                 foreach (var preferred in PreferredJapaneseFontNames)
                 {
                     if (installedFonts.Contains(preferred))
